@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Coords {
+    public float x;
+    public float z;
+    public float r;
+}

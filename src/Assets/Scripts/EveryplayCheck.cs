@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EveryplayCheck : MonoBehaviour {
+
+    void OnEnable() {
+        if (!Everyplay.IsSupported()) {
+            gameObject.SetActive(false);
+        }
+    }
+
+}

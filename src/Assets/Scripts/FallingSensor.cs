@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class FallingSensor : MonoBehaviour {
+
+	public FallingSensor() {
+	}
+
+    void OnTriggerEnter(Collider other) {
+        if (other.gameObject.name == "hex") {
+            Destroy(other.gameObject);
+        }
+        if (other.gameObject.tag == "Player") {
+            GameCore.instance.GameOver();
+        }
+        if (other.gameObject.name == "money_hex") {
+            Destroy(other.gameObject);
+        }
+    }
+}

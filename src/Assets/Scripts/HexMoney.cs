@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class HexMoney : MonoBehaviour {
+
+	public HexMoney() {
+	}
+
+    void OnTriggerEnter(Collider other) {
+        if (other.gameObject.name == "Player") {
+            GameCore.instance.AddMoney(1);
+            Destroy(transform.parent.gameObject); 
+        }
+    }
+}
