@@ -16,6 +16,7 @@ public class Award : MonoBehaviour {
 
     public void UseAward() {
         FindObjectOfType<Awards>().to_be_awarded = money;
+        GlobalVars.award = money;
         this.gameObject.SetActive(false);
         PlayerPrefs.SetInt(this.gameObject.name, 1);
         PlayerPrefs.Save();

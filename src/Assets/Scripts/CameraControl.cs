@@ -23,6 +23,7 @@ public class CameraControl : MonoBehaviour {
 	}
 
     public void SetTarget(Transform t) {
+        target = t;
     }
 
 }
