@@ -32,33 +32,40 @@ public static class Host {
         Frames(2);
     }
 
+    // Runs one command; what it does happens in a frame, as a tap does in Unity's.
     public static string Run(string line) {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string name = w.Length > 1 ? w[1] : "";
+        string name = w.Length > 1 ? w[1] : "", answer = "";
+        Action input;
         switch (w.FirstOrDefault()) {
             case "look":
                 return Look();
             case "tap":
-                Button button = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.gameObject.name == name)
-                    .Skip(w.Length > 2 ? int.Parse(w[2]) - 1 : 0).FirstOrDefault();
-                if (button == null) return name + " is not on screen";
-                if (!button.enabled) return name + " cannot be tapped";
-                button.onClick.Invoke();
+                input = () => {
+                    Button button = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.gameObject.name == name)
+                        .Skip(w.Length > 2 ? int.Parse(w[2]) - 1 : 0).FirstOrDefault();
+                    if (button == null) answer = name + " is not on screen";
+                    else if (!button.enabled) answer = name + " cannot be tapped";
+                    else button.onClick.Invoke();
+                };
                 break;
             case "press":
             case "release":
-                EventTrigger trigger = UnityEngine.Object.FindObjectsOfType<EventTrigger>().FirstOrDefault(t => t.gameObject.name == name);
-                if (trigger == null) return name + " is not on screen";
-                (w[0] == "press" ? trigger.pointerDown : trigger.pointerUp).Invoke();
+                input = () => {
+                    EventTrigger trigger = UnityEngine.Object.FindObjectsOfType<EventTrigger>().FirstOrDefault(t => t.gameObject.name == name);
+                    if (trigger == null) answer = name + " is not on screen";
+                    else (w[0] == "press" ? trigger.pointerDown : trigger.pointerUp).Invoke();
+                };
                 break;
             case "key" when name == "escape":
-                Input.Press(KeyCode.Escape);
+                input = () => Input.Press(KeyCode.Escape);
                 break;
-            case "wait" when w.Length > 1 && int.TryParse(name, out int n):
+            case "wait" when int.TryParse(name, out int n):
                 Frames(n - 1);
+                input = null;
                 break;
             case "return":
-                Engine.SendAll("OnApplicationPause", false);
+                input = () => Engine.SendAll("OnApplicationPause", false);
                 break;
             case "quit":
                 Engine.quit = true;
@@ -66,8 +73,8 @@ public static class Host {
             default:
                 return Help;
         }
-        Frames(1);
-        return "";
+        if (!Engine.quit) Engine.Frame(input);
+        return answer;
     }
 
     static void Frames(int n) {

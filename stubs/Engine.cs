@@ -47,7 +47,8 @@ namespace UnityEngine {
         // Loads the first scene, as the player does when the app starts.
         public static void Start(string name) => Load(name, false);
 
-        public static void Frame() {
+        // A frame; the user's input, when there is some, is taken after physics, before Update.
+        public static void Frame(Action input = null) {
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.started && Live(b))) {
                 b.started = true;
                 b.Send("Start");
@@ -56,6 +57,7 @@ namespace UnityEngine {
                 foreach (MonoBehaviour b in Behaviours().Where(b => b.started && Live(b))) b.Send("FixedUpdate");
                 Physics();
             }
+            input?.Invoke();
             foreach (MonoBehaviour b in Behaviours().Where(b => b.started && Live(b))) b.Send("Update");
             Input.Next();
             doomed.ForEach(Kill);
@@ -211,7 +213,7 @@ namespace UnityEngine {
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
-        // The key goes down for the coming frame and up in the one after.
+        // The key goes down in this frame and up in the next.
         public static void Press(KeyCode key) => down.Add(key);
 
         internal static void Next() {

@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 
 public static class Everyplay {
-    public enum FaceCamPreviewOrigin { TOP_LEFT, TOP_RIGHT, BOTTOM_LEFT, BOTTOM_RIGHT }
+    public enum FaceCamPreviewOrigin { TOP_LEFT }
     public delegate void ReadyForRecordingDelegate(bool enabled);
     public delegate void FaceCamRecordingPermissionDelegate(bool granted);
 
