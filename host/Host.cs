@@ -90,7 +90,7 @@ public static class Host {
             Button button = t.GetComponent<Button>();
             string where = t.GetComponent<PlayerController>() ? " heading " + Math.Round(t.rotation.eulerAngles.y)
                 : t.GetComponent<FollowerController>() is FollowerController f ? (f.follow ? " following" : " waiting")
-                : t.GetComponent<Money>() || t.GetComponent<Scissors>() || t.GetComponent<Hex>() ? "" : null;
+                : t.GetComponent<Money>() || t.GetComponent<Scissors>() || t.GetComponent<Hex>() || t.GetComponent<HexMoney>() ? "" : null;
             if (where != null) s.AppendLine(t.gameObject.name + " at " + t.position + where);
             if (!text && !image && !button && !t.GetComponent<EventTrigger>()) continue;
             s.Append(t.gameObject.name);
