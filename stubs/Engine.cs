@@ -75,8 +75,7 @@ namespace UnityEngine {
 
         internal static IEnumerable<GameObject> Objects() => roots.ToList().SelectMany(r => r.Tree());
 
-        static List<MonoBehaviour> Behaviours() =>
-            Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         static bool Live(Behaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
 
@@ -157,15 +156,14 @@ namespace UnityEngine {
         // Velocities move the bodies (no gravity); a pair of boxes that starts to overlap, one of them on a
         // Rigidbody, gets OnTriggerEnter (either is a trigger) or OnCollisionEnter.
         static void Physics() {
-            List<GameObject> live = Objects().Where(g => g.activeInHierarchy).ToList();
-            foreach (Rigidbody rb in live.SelectMany(g => g.components).OfType<Rigidbody>()) {
+            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>()) {
                 rb.transform.position += rb.velocity * Time.deltaTime;
                 rb.transform.rotation = Quaternion.Euler(rb.transform.rotation.eulerAngles + rb.angularVelocity * (Mathf.Rad2Deg * Time.deltaTime));
             }
-            List<Collider> cs = live.SelectMany(g => g.components).OfType<Collider>().ToList();
+            Collider[] cs = Object.FindObjectsOfType<Collider>();
             touching.RemoveWhere(p => !p.Item1 || !p.Item2);
-            for (int i = 0; i < cs.Count; i++) {
-                for (int j = i + 1; j < cs.Count; j++) {
+            for (int i = 0; i < cs.Length; i++) {
+                for (int j = i + 1; j < cs.Length; j++) {
                     Collider a = cs[i], b = cs[j];
                     (Collider, Collider) pair = a.id < b.id ? (a, b) : (b, a);
                     if ((a.Body() == null && b.Body() == null) || !a.Overlaps(b)) {
