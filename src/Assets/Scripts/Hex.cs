@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Hex : MonoBehaviour
@@ -11,18 +10,17 @@ public class Hex : MonoBehaviour
 
 	private void Start()
 	{
-		this.rb = base.GetComponent<Rigidbody>();
-		int num = UnityEngine.Random.Range(0, 2);
-		int num2 = 1;
-		if (num == 0)
+		rb = GetComponent<Rigidbody>();
+		int direction = 1;
+		if (Random.Range(0, 2) == 0)
 		{
-			num2 = -1;
+			direction = -1;
 		}
-		this.eulerAngleVelocity = new Vector3(0f, UnityEngine.Random.Range(0.7f, 2f) * (float)num2, 0f);
+		eulerAngleVelocity = new Vector3(0f, Random.Range(0.7f, 2f) * direction, 0f);
 	}
 
 	private void FixedUpdate()
 	{
-		this.rb.angularVelocity = this.eulerAngleVelocity;
+		rb.angularVelocity = eulerAngleVelocity;
 	}
 }
