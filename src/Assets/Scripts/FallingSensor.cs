@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class FallingSensor : MonoBehaviour {
 
-	public FallingSensor() {
-	}
-
     void OnTriggerEnter(Collider other) {
         if (other.gameObject.name == "hex") {
             Destroy(other.gameObject);

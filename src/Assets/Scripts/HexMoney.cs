@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class HexMoney : MonoBehaviour {
 
-	public HexMoney() {
-	}
-
     void OnTriggerEnter(Collider other) {
         if (other.gameObject.name == "Player") {
             GameCore.instance.AddMoney(1);
