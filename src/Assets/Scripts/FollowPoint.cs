@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Coords1 {
+public class FollowPoint {
     public Vector3 pos = Vector3.zero;
     public Quaternion rot = Quaternion.Euler(0f, 0f, 0f);
 }
