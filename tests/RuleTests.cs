@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The error paths that the jobs rest on.
+// The error paths that those features rest on.
 public class RuleTests : GameTest {
 
     [Fact]

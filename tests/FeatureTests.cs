@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, in the order of the plan.
-public class JobTests : GameTest {
+// One test for each thing the game does.
+public class FeatureTests : GameTest {
 
     [Fact]
     public void LaunchCountsAndShowsSavedCoinsChosenCarAndShop() {
